@@ -129,7 +129,7 @@ namespace CatChecker.PluginBesprechungszimmer
                 {
                     // An override always writes the given state and sets the block flag, even if
                     // the flag is already set. After that, every normal update is ignored until
-                    // the flag is cleared, and neither reset method shown clears it.
+                    // resetPluginState clears the flag.
                     if (blockAndOverride)
                     {
                         m_blockStateUpdate = true;
@@ -178,13 +178,14 @@ namespace CatChecker.PluginBesprechungszimmer
         public void resetUI()
         {
             base.resetUI((Control)control);
-            // Only m_state is reset. A block set by an earlier override stays in effect.
+            // Resets m_state and lifts a block set by an earlier override.
             resetPluginState();
         }
 
         public void resetPluginState()
         {
             m_state = state.UNKNOWN;
+            m_blockStateUpdate = false;
         }
         /// <summary>
         /// Each listener is built and its handler attached before its configuration is looked up. A
@@ -313,11 +314,11 @@ namespace CatChecker.PluginBesprechungszimmer
             BesprechungszimmerControl control = (BesprechungszimmerControl)this.control;
             try
             {
-                // The verdict depends only on the message text: any message containing "ac2" in
-                // any case counts as a pass. A null message throws and ends up in the
-                // logged-exception path without any UI update.
+                // The verdict depends only on the message text: a message containing "ac2" in
+                // any case counts as a pass, unless it says "kein ac2". A null message throws and
+                // ends up in the logged-exception path without any UI update.
                 string tmp = testResult.message;
-                if (tmp.ToLower().Contains("ac2"))
+                if (tmp.ToLower().Contains("ac2") && !tmp.ToLower().Contains("kein ac2"))
                 {
                     control.Invoke(new BesprechungszimmerControl.UpdateTextHandler(control.UpdateControl), new object[] { control.getTxtAC2ClientVersion(), "Ist AC2 Client; " + tmp });
                     control.Invoke(new BesprechungszimmerControl.UpdateStateviewHandler(control.UpdateStateviewer), new object[] { control.getStvAC2ClientVersion(), state.TEST_SUCCEEDED });
