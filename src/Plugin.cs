@@ -27,7 +27,6 @@ namespace CatChecker.PluginBesprechungszimmer
         private ILogger logger = LoggerFactory.getInstance(typeof(Plugin));
         private bool m_blockStateUpdate = false;
 
-        private StateChangedEventHandler m_event;
         private IPluginControl m_userControl;
 
         public TestResultListener adInBZGroupTestListener = null;
@@ -69,36 +68,7 @@ namespace CatChecker.PluginBesprechungszimmer
             }
         }
 
-        /// <summary>
-        /// A lock-free add and remove. The loop retries the compare-exchange until no other thread
-        /// has replaced the delegate between the read and the write, so concurrent subscribers are
-        /// not lost.
-        /// </summary>
-        public event StateChangedEventHandler StateChanged
-        {
-            add
-            {
-                StateChangedEventHandler handler = m_event;
-                StateChangedEventHandler tmp;
-                do
-                {
-                    tmp = handler;
-                    StateChangedEventHandler newHandler = (StateChangedEventHandler)Delegate.Combine((Delegate)tmp, (Delegate)value);
-                    handler = System.Threading.Interlocked.CompareExchange<StateChangedEventHandler>(ref m_event, newHandler, tmp);
-                } while ((object)handler != (object)tmp);
-            }
-            remove
-            {
-                StateChangedEventHandler handler = m_event;
-                StateChangedEventHandler tmp;
-                do
-                {
-                    tmp = handler;
-                    StateChangedEventHandler newHandler = (StateChangedEventHandler)Delegate.Remove((Delegate)tmp, (Delegate)value);
-                    handler = System.Threading.Interlocked.CompareExchange<StateChangedEventHandler>(ref m_event, newHandler, tmp);
-                } while ((object)handler != (object)tmp);
-            }
-        }
+        public event StateChangedEventHandler StateChanged;
 
         /// <summary>
         /// Merges one test result into the overall plugin state. Pass blockAndOverride = true to
