@@ -287,16 +287,16 @@ namespace CatChecker.PluginBesprechungszimmer
                 // The verdict depends only on the message text: a message containing "ac2" in
                 // any case counts as a pass, unless it says "kein ac2". A null message throws and
                 // ends up in the logged-exception path without any UI update.
-                string tmp = testResult.message;
-                if (tmp.ToLower().Contains("ac2") && !tmp.ToLower().Contains("kein ac2"))
+                string message = testResult.message;
+                if (message.ToLower().Contains("ac2") && !message.ToLower().Contains("kein ac2"))
                 {
-                    control.Invoke(new BesprechungszimmerControl.UpdateTextHandler(control.UpdateControl), new object[] { control.getTxtAC2ClientVersion(), "Ist AC2 Client; " + tmp });
+                    control.Invoke(new BesprechungszimmerControl.UpdateTextHandler(control.UpdateControl), new object[] { control.getTxtAC2ClientVersion(), "Ist AC2 Client; " + message });
                     control.Invoke(new BesprechungszimmerControl.UpdateStateviewHandler(control.UpdateStateviewer), new object[] { control.getStvAC2ClientVersion(), state.TEST_SUCCEEDED });
                     updatePluginState(state.TEST_SUCCEEDED, false);
                 }
                 else
                 {
-                    control.Invoke(new BesprechungszimmerControl.UpdateTextHandler(control.UpdateControl), new object[] { control.getTxtAC2ClientVersion(), "Ist kein AC2 Client; " + tmp });
+                    control.Invoke(new BesprechungszimmerControl.UpdateTextHandler(control.UpdateControl), new object[] { control.getTxtAC2ClientVersion(), "Ist kein AC2 Client; " + message });
                     control.Invoke(new BesprechungszimmerControl.UpdateStateviewHandler(control.UpdateStateviewer), new object[] { control.getStvAC2ClientVersion(), state.TEST_FAILED });
                     updatePluginState(state.TEST_FAILED, false);
                 }
