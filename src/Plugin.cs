@@ -431,7 +431,7 @@ namespace CatChecker.PluginBesprechungszimmer
                             // counts, because the loop breaks on the first match. Column 6 holds
                             // the installed flag and passes only when its text equals "true" in
                             // any case.
-                            foreach (System.Data.DataRow r in ((System.Data.DataTable)ast).Rows)
+                            foreach (System.Data.DataRow r in ast.Rows)
                             {
                                 if (r[0].ToString().Equals(control.conf.getItemById("sccmBZPaket")))
                                 {
